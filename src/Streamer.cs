@@ -1,0 +1,34 @@
+/*
+ * Serves as a request module that sends the headers of the current response on the connection and
+ * no body.
+ */
+using HttpServer;
+using System.IO;
+
+namespace CustomModule
+{
+    public class Streamer: HttpServer.Modules.IModule
+    {
+        /// <summary>
+        /// Write the response headers directly to the stream
+        /// </summary>
+        /// <param name="context">Request context.</param>
+        /// <returns>
+        /// <see cref="ProcessingResult.Abort"/> since the response has already been written.
+        /// </returns>
+        public ProcessingResult Process(RequestContext context)
+        {
+            HttpServer.Messages.ResponseWriter writtter = new HttpServer.Messages.ResponseWriter();
+          
+            // The headers come from whatever context.Response already holds, and no body is
+            // written after them.
+            writtter.SendHeaders(context.HttpContext, context.Response);
+
+
+
+            BinaryWriter binWriter = new BinaryWriter(context.HttpContext.Stream);
+
+            return ProcessingResult.Abort;
+        }
+    }
+}
