@@ -24,7 +24,7 @@ namespace CustomModule
                 fileModule.Resources.Add(new FileResources("/", HttpServer.Server.uad + "ocr//"));
                 server.Add(fileModule);
                 // Add a listener that will listen on any IP, port 8085
-                server.Add(HttpListener.Create(IPAddress.Any, 8085));
+                server.Add(HttpServer.HttpListener.Create(IPAddress.Any, 8085));
                 // Add your own module that will process requests/responses
                 Streamer streamer = new Streamer();
                 server.Add(streamer);
