@@ -18,11 +18,11 @@ namespace CustomModule
         /// </returns>
         public ProcessingResult Process(RequestContext context)
         {
-            HttpServer.Messages.ResponseWriter writtter = new HttpServer.Messages.ResponseWriter();
+            HttpServer.Messages.ResponseWriter writer = new HttpServer.Messages.ResponseWriter();
           
             // The headers come from whatever context.Response already holds, and no body is
             // written after them.
-            writtter.SendHeaders(context.HttpContext, context.Response);
+            writer.SendHeaders(context.HttpContext, context.Response);
 
 
 
