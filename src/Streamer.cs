@@ -3,7 +3,6 @@
  * no body.
  */
 using HttpServer;
-using System.IO;
 
 namespace CustomModule
 {
@@ -23,10 +22,6 @@ namespace CustomModule
             // The headers come from whatever context.Response already holds, and no body is
             // written after them.
             writer.SendHeaders(context.HttpContext, context.Response);
-
-
-
-            BinaryWriter binWriter = new BinaryWriter(context.HttpContext.Stream);
 
             return ProcessingResult.Abort;
         }
